@@ -74,6 +74,29 @@ namespace Project5
 
         private delegate void delInfoList1();
 
+        // The add-on module folder shipped beside the program, and the subfolder that holds path.txt.
+        private const string modulefolder = "miniCOCKPIT_WASM_V2.0.3";
+        private const string savefolder = "dorviVan MSFS 2024";
+
+        public MyForm()
+        {
+            this.InitializeComponent();
+            // The workers reach the form through Invoke, which needs its window handle, made here
+            // on the UI thread.
+            this.CreateHandle();
+            this.bw = new BackgroundWorker();
+            this.MSFSworker = new BackgroundWorker();
+            this.SERIALSTATUS = new BackgroundWorker();
+            this.MSFSworker.DoWork += new DoWorkEventHandler(this.MSFSworker_DoWork);
+            this.MSFSworker.ProgressChanged += new ProgressChangedEventHandler(this.ProgressChanged);
+            this.MSFSworker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.RunWorkerCompleted);
+            this.SERIALSTATUS.DoWork += new DoWorkEventHandler(this.SERIALSTATUS_DoWork);
+            this.SERIALSTATUS.ProgressChanged += new ProgressChangedEventHandler(this.ProgressChanged1);
+            this.SERIALSTATUS.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.RunWorkerCompleted1);
+            this.MSFSworker.RunWorkerAsync();
+            this.SERIALSTATUS.RunWorkerAsync();
+        }
+
         /// <summary>
         /// Each step runs in a finally so that a throw in an earlier step still lets base.Dispose
         /// and bw.Dispose run. bw is disposed last, after the base form.
@@ -765,6 +788,65 @@ namespace Project5
         }
 
         /// <summary>
+        /// Finds each edition's Community folder from the InstalledPackagesPath line of its
+        /// UserCfg.opt, sets the two found flags, then shows the result through Pathvisible.
+        /// </summary>
+        private void MSFSworker_DoWork(object sender, DoWorkEventArgs e)
+        {
+            steampath_UserCfg = Environment.GetEnvironmentVariable("APPDATA") + @"\Microsoft Flight Simulator 2024\UserCfg.opt";
+            MSpath_UserCfg = Environment.GetEnvironmentVariable("LOCALAPPDATA") + @"\Packages\Microsoft.Limitless_8wekyb3d8bbwe\LocalCache\UserCfg.opt";
+            this.appdata = System.IO.File.Exists(steampath_UserCfg);
+            this.localappdata = System.IO.File.Exists(MSpath_UserCfg);
+            steampath = this.appdata ? Communityfolder(steampath_UserCfg) : null;
+            MSpath = this.localappdata ? Communityfolder(MSpath_UserCfg) : null;
+            Module1.steamfound = steampath != null;
+            Module1.msstorefound = MSpath != null;
+            this.Invoke(new delInfoList1(Pathvisible));
+        }
+
+        private static string Communityfolder(string UserCfg)
+        {
+            foreach (string line in System.IO.File.ReadLines(UserCfg))
+            {
+                if (line.StartsWith("InstalledPackagesPath "))
+                {
+                    return line.Substring("InstalledPackagesPath ".Length).Trim().Trim('"') + @"\Community";
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The unit link. About once a second it keeps the unit linked; on linking it resets the
+        /// display and shows the unit page, and when the unit goes away it brings the install page
+        /// back. It ends when the program closes the port.
+        /// </summary>
+        private void SERIALSTATUS_DoWork(object sender, DoWorkEventArgs e)
+        {
+            bool connected = false;
+            while (!Module1.serialclosed)
+            {
+                if (Module1.linkFCU())
+                {
+                    if (!connected)
+                    {
+                        connected = true;
+                        Module1.resetmode = Module1.resettype.link;
+                        Module1.resetDISPLAY();
+                        this.unitpage();
+                    }
+                    this.LEDupdate();
+                }
+                else if (connected && !Module1.serialclosed)
+                {
+                    connected = false;
+                    this.installpage();
+                }
+                System.Threading.Thread.Sleep(1000);
+            }
+        }
+
+        /// <summary>
         /// This may be called from any thread. Off the UI thread it re-enters itself through
         /// Invoke, which blocks the caller until the UI thread has run it. The whole label text is
         /// replaced, so any prefix has to be part of value.
@@ -1339,6 +1421,181 @@ namespace Project5
             }
         }
 
+        /// <summary>
+        /// The unit page: the install-page controls hide, the LEDs, Reset and the build date show,
+        /// then the tabs with the selected tab's options, or the notice of a newer firmware. It
+        /// runs on the UI thread, where the helpers act directly (under Mono a hidden control has
+        /// no handle, so its own InvokeRequired can't tell the worker thread apart).
+        /// </summary>
+        private void unitpage()
+        {
+            if (this.InvokeRequired)
+            {
+                delInfoList1 @delInfoList1 = new delInfoList1(this.unitpage);
+                this.Invoke(@delInfoList1);
+            }
+            else
+            {
+                WASM_label1.Visible = false;
+                Verify.Visible = false;
+                Caution.Visible = false;
+                install_progress.Visible = false;
+                Install.Visible = false;
+                Fileexplorer.Visible = false;
+                Path.Visible = false;
+                WindowsStore.Visible = false;
+                Steam.Visible = false;
+                foldernotfound.Visible = false;
+                HardwareLED.Visible = true;
+                EFIS_LED.Visible = true;
+                AddonLED.Visible = true;
+                Reset.Visible = true;
+                builddateupdate("FCU Firmware build date: " + Module1.builddate);
+                if (Module1.builddate > Module1.newestbuilddate)
+                {
+                    this.BackgroundImage = this.Blankpage.Image;
+                    this.Newfirmware.Visible = true;
+                    this.Downloadlink.Visible = true;
+                }
+                else
+                {
+                    FCU_tab_invisible();
+                    EFIS_tab_invisible();
+                    if (Module1.displayselected == Module1.displayselect.FCU)
+                    {
+                        this.FCU_tab_Click(this, EventArgs.Empty);
+                    }
+                    else
+                    {
+                        this.EFIS_tab_Click(this, EventArgs.Empty);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Back to the install page when the unit goes away, with the page's own background.
+        /// </summary>
+        private void installpage()
+        {
+            if (this.InvokeRequired)
+            {
+                delInfoList1 @delInfoList1 = new delInfoList1(this.installpage);
+                this.Invoke(@delInfoList1);
+            }
+            else
+            {
+                Resetvisible();
+                HardwareLEDvisible();
+                AddonLEDvisible();
+                EFIS_LED_visible();
+                firmwareversion_visible();
+                FCU_tab_visible();
+                EFIS_tab_visible();
+                efis_alt_visible();
+                efis_def_visible();
+                efis_fo_visible();
+                efis_capt_visible();
+                efis_both_visible();
+                to_conf_visible();
+                FDvisible();
+                LSvisible();
+                Defaultvisible();
+                WASM_label1visible();
+                Verifyvisible();
+                Cautionvisible();
+                install_progressvisible();
+                Installvisible();
+                Fileexplorervisible();
+                Pathvisible();
+                WindowsStorevisible();
+                Steamvisible();
+                this.Newfirmware.Visible = false;
+                this.Downloadlink.Visible = false;
+                ComponentResourceManager resources = new ComponentResourceManager(typeof(MyForm));
+                this.BackgroundImage = (Image)resources.GetObject("$this.BackgroundImage");
+            }
+        }
+
+        /// <summary>
+        /// Called while the unit answers: the hardware LED green, the EFIS LED green for a unit with
+        /// EFIS, and the add-on LED green when the module folder is in the path box's folder.
+        /// </summary>
+        private void LEDupdate()
+        {
+            if (this.InvokeRequired)
+            {
+                delInfoList1 @delInfoList1 = new delInfoList1(this.LEDupdate);
+                this.Invoke(@delInfoList1);
+            }
+            else
+            {
+                HardwareLED.BackgroundImage = this.GREEN.Image;
+                EFIS_LED.BackgroundImage = Module1.fcumodel == Module1.FCU_model.withEFIS ? this.GREEN.Image : this.RED.Image;
+                AddonLED.BackgroundImage = System.IO.Directory.Exists(System.IO.Path.Combine(Path.Text, modulefolder)) ? this.GREEN.Image : this.RED.Image;
+            }
+        }
+
+        private void STEAM_CheckedChanged(object sender, EventArgs e)
+        {
+            if (Steam.Checked)
+            {
+                Path.Text = steampath;
+            }
+        }
+
+        private void WINDOWS_CheckedChanged(object sender, EventArgs e)
+        {
+            if (WindowsStore.Checked)
+            {
+                Path.Text = MSpath;
+            }
+        }
+
+        private void FILEEXPLORER_CLICK(object sender, EventArgs e)
+        {
+            if (this.folderBrowserDialog1.ShowDialog() == DialogResult.OK)
+            {
+                Path.Text = this.folderBrowserDialog1.SelectedPath;
+            }
+        }
+
+        /// <summary>
+        /// Copies the module folder shipped beside the program into the Community folder in the
+        /// path box, then saves that folder to path.txt in the documents and the program folders,
+        /// where the uninstall custom action reads it.
+        /// </summary>
+        private void INSTALL_CLICK(object sender, EventArgs e)
+        {
+            string community = Path.Text;
+            if (!System.IO.Directory.Exists(community))
+            {
+                foldernotfoundvisible();
+                return;
+            }
+            foldernotfound.Visible = false;
+            Install.Enabled = false;
+            string source = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, modulefolder);
+            string[] files = System.IO.Directory.GetFiles(source, "*", System.IO.SearchOption.AllDirectories);
+            install_progress.Value = 0;
+            install_progress.Maximum = files.Length;
+            foreach (string file in files)
+            {
+                string target = System.IO.Path.Combine(community, modulefolder) + file.Substring(source.Length);
+                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(target));
+                System.IO.File.Copy(file, target, true);
+                install_progress.Value++;
+            }
+            string[] savedin = new string[] { Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), AppDomain.CurrentDomain.BaseDirectory };
+            foreach (string folder in savedin)
+            {
+                string save = System.IO.Path.Combine(folder, savefolder);
+                System.IO.Directory.CreateDirectory(save);
+                System.IO.File.WriteAllText(System.IO.Path.Combine(save, "path.txt"), community);
+            }
+            Installvisible();
+        }
+
         private void MyForm_MouseDown(object sender, MouseEventArgs e)
         {
         }
@@ -1575,8 +1832,7 @@ namespace Project5
             FD.Visible = true;
             LS.Visible = true;
             to_conf.Visible = true;
-            // standard, FD and LS map to Default, FD and LS. No fcumode value checks to_conf here,
-            // so it keeps whatever state it had.
+            // standard, to_conf, FD and LS map to Default, to_conf, FD and LS.
             if (Module1.fcumode != Module1.FCU_Mode.standard)
             {
                 if (Module1.fcumode != Module1.FCU_Mode.FD)
@@ -1584,6 +1840,10 @@ namespace Project5
                     if (Module1.fcumode == Module1.FCU_Mode.LS)
                     {
                         LS.Checked = true;
+                    }
+                    else if (Module1.fcumode == Module1.FCU_Mode.to_conf)
+                    {
+                        to_conf.Checked = true;
                     }
                 }
                 else
@@ -1597,6 +1857,99 @@ namespace Project5
             }
             this.Versionnumber.Focus();
             GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// All option buttons share the form, so checking one unchecks the others; the selected
+        /// button of each group (FCU mode, EFIS side, EFIS display) is shown by its image instead.
+        /// </summary>
+        private void optionselected(RadioButton selected, params RadioButton[] group)
+        {
+            foreach (RadioButton button in group)
+            {
+                button.BackgroundImage = button == selected ? this.GREEN.Image : this.White.Image;
+            }
+        }
+
+        private void DEF_CheckedChanged(object sender, EventArgs e)
+        {
+            if (Default.Checked)
+            {
+                Module1.fcumode = Module1.FCU_Mode.standard;
+                this.optionselected(Default, Default, to_conf, FD, LS);
+            }
+        }
+
+        private void to_conf_CheckedChanged(object sender, EventArgs e)
+        {
+            if (to_conf.Checked)
+            {
+                Module1.fcumode = Module1.FCU_Mode.to_conf;
+                this.optionselected(to_conf, Default, to_conf, FD, LS);
+            }
+        }
+
+        private void FD_CheckedChanged(object sender, EventArgs e)
+        {
+            if (FD.Checked)
+            {
+                Module1.fcumode = Module1.FCU_Mode.FD;
+                this.optionselected(FD, Default, to_conf, FD, LS);
+            }
+        }
+
+        private void LS_CheckedChanged(object sender, EventArgs e)
+        {
+            if (LS.Checked)
+            {
+                Module1.fcumode = Module1.FCU_Mode.LS;
+                this.optionselected(LS, Default, to_conf, FD, LS);
+            }
+        }
+
+        private void efis_both_CheckedChanged(object sender, EventArgs e)
+        {
+            if (efis_both.Checked)
+            {
+                Module1.efisside = Module1.EFISside.both;
+                this.optionselected(efis_both, efis_both, efis_capt, efis_fo);
+            }
+        }
+
+        private void efis_capt_CheckedChanged(object sender, EventArgs e)
+        {
+            if (efis_capt.Checked)
+            {
+                Module1.efisside = Module1.EFISside.capt;
+                this.optionselected(efis_capt, efis_both, efis_capt, efis_fo);
+            }
+        }
+
+        private void efis_fo_CheckedChanged(object sender, EventArgs e)
+        {
+            if (efis_fo.Checked)
+            {
+                Module1.efisside = Module1.EFISside.fo;
+                this.optionselected(efis_fo, efis_both, efis_capt, efis_fo);
+            }
+        }
+
+        private void efis_def_CheckedChanged(object sender, EventArgs e)
+        {
+            if (efis_def.Checked)
+            {
+                Module1.displaymodel = Module1.DISPLAYMODEL.standard;
+                this.optionselected(efis_def, efis_def, efis_alt);
+            }
+        }
+
+        private void efis_alt_CheckedChanged(object sender, EventArgs e)
+        {
+            if (efis_alt.Checked)
+            {
+                Module1.displaymodel = Module1.DISPLAYMODEL.alternate;
+                this.optionselected(efis_alt, efis_def, efis_alt);
+            }
         }
     }
 }
