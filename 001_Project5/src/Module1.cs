@@ -114,8 +114,8 @@ namespace Project5
                 {
                     SerialPort port = new SerialPort(name, 115200);
                     port.NewLine = "\n";
-                    port.ReadTimeout = 300;
-                    port.WriteTimeout = 300;
+                    port.ReadTimeout = 500;
+                    port.WriteTimeout = 500;
                     try
                     {
                         port.Open();

@@ -3,8 +3,9 @@
 # answers the identity command with "FCU <model> <builddate>" from its command line, and prints
 # each command it receives, one a line, on standard error.
 # Usage: unit.sh withEFIS|withoutEFIS BUILDDATE (yyyyMMdd)
+cr=$(printf '\r')
 while IFS= read -r command; do
-    command=$(printf '%s' "$command" | tr -d '\r')
+    command=${command%"$cr"}
     printf '%s\n' "$command" >&2
     if [ "$command" = IDENTIFY ]; then
         printf 'FCU %s %s\n' "$1" "$2"
