@@ -59,6 +59,33 @@ namespace Project5.Tests
         }
 
         [Fact]
+        public void TheFolderChosenInTheDialogGoesIntoThePathBox()
+        {
+            Editions(null, null);
+            string chosen = Path.GetTempPath().TrimEnd('/');
+            using (Window window = new Window())
+            {
+                window.Get<FolderBrowserDialog>("folderBrowserDialog1").SelectedPath = chosen;
+                Timer person = new Timer { Interval = 500 };
+                person.Tick += (sender, e) =>
+                {
+                    foreach (Form dialog in Application.OpenForms)
+                    {
+                        if (dialog != window.Form && dialog.AcceptButton != null)
+                        {
+                            person.Stop();
+                            dialog.AcceptButton.PerformClick();
+                            return;
+                        }
+                    }
+                };
+                person.Start();
+                window.Get<Button>("Fileexplorer").PerformClick();
+                Assert.Equal(chosen, window.Get<TextBox>("Path").Text);
+            }
+        }
+
+        [Fact]
         public void InstallCopiesTheModuleAndSavesTheFolderWhereTheUninstallReadsIt()
         {
             Editions(null, null);
