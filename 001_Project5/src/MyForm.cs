@@ -1576,12 +1576,13 @@ namespace Project5
             foldernotfound.Visible = false;
             Install.Enabled = false;
             string source = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, modulefolder);
+            string module = System.IO.Path.Combine(community, modulefolder);
             string[] files = System.IO.Directory.GetFiles(source, "*", System.IO.SearchOption.AllDirectories);
             install_progress.Value = 0;
             install_progress.Maximum = files.Length;
             foreach (string file in files)
             {
-                string target = System.IO.Path.Combine(community, modulefolder) + file.Substring(source.Length);
+                string target = module + file.Substring(source.Length);
                 System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(target));
                 System.IO.File.Copy(file, target, true);
                 install_progress.Value++;
