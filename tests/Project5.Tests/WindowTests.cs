@@ -29,8 +29,11 @@ namespace Project5.Tests
                 using (Window window = new Window())
                 {
                     Thread.Sleep(1000);
+                    Button minimize = window.Get<Button>("Minimize_button");
+                    Assert.True(minimize.Focus());
                     window.Mouse("Minimize_button", "MouseDown");
                     window.Mouse("Minimize_button", "MouseUp");
+                    Assert.False(minimize.Focused, "the released button gives up focus");
                     Window.Wait(() => window.Form.WindowState == FormWindowState.Minimized, "the window is minimized");
                 }
             }
