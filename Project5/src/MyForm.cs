@@ -866,42 +866,16 @@ namespace Project5
             }
         }
 
-        public static void firmwareversion_visible()
+        public static void firmwareversion_invisible()
         {
             if (firmwareversion.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(firmwareversion_visible);
+                delInfoList1 @delInfoList1 = new delInfoList1(firmwareversion_invisible);
                 firmwareversion.Invoke(@delInfoList1);
             }
             else
             {
                 firmwareversion.Visible = false;
-            }
-        }
-
-        public static void EFIS_tab_visible()
-        {
-            if (EFIS_tab.InvokeRequired)
-            {
-                delInfoList1 @delInfoList1 = new delInfoList1(EFIS_tab_visible);
-                EFIS_tab.Invoke(@delInfoList1);
-            }
-            else
-            {
-                EFIS_tab.Visible = false;
-            }
-        }
-
-        public static void FCU_tab_visible()
-        {
-            if (FCU_tab.InvokeRequired)
-            {
-                delInfoList1 @delInfoList1 = new delInfoList1(FCU_tab_visible);
-                FCU_tab.Invoke(@delInfoList1);
-            }
-            else
-            {
-                FCU_tab.Visible = false;
             }
         }
 
@@ -914,7 +888,7 @@ namespace Project5
             }
             else
             {
-                EFIS_tab.Visible = true;
+                EFIS_tab.Visible = false;
             }
         }
 
@@ -927,72 +901,33 @@ namespace Project5
             }
             else
             {
+                FCU_tab.Visible = false;
+            }
+        }
+
+        public static void EFIS_tab_visible()
+        {
+            if (EFIS_tab.InvokeRequired)
+            {
+                delInfoList1 @delInfoList1 = new delInfoList1(EFIS_tab_visible);
+                EFIS_tab.Invoke(@delInfoList1);
+            }
+            else
+            {
+                EFIS_tab.Visible = true;
+            }
+        }
+
+        public static void FCU_tab_visible()
+        {
+            if (FCU_tab.InvokeRequired)
+            {
+                delInfoList1 @delInfoList1 = new delInfoList1(FCU_tab_visible);
+                FCU_tab.Invoke(@delInfoList1);
+            }
+            else
+            {
                 FCU_tab.Visible = true;
-            }
-        }
-
-        public static void efis_alt_visible()
-        {
-            if (efis_alt.InvokeRequired)
-            {
-                delInfoList1 @delInfoList1 = new delInfoList1(efis_alt_visible);
-                efis_alt.Invoke(@delInfoList1);
-            }
-            else
-            {
-                efis_alt.Visible = false;
-            }
-        }
-
-        public static void efis_def_visible()
-        {
-            if (efis_def.InvokeRequired)
-            {
-                delInfoList1 @delInfoList1 = new delInfoList1(efis_def_visible);
-                efis_def.Invoke(@delInfoList1);
-            }
-            else
-            {
-                efis_def.Visible = false;
-            }
-        }
-
-        public static void efis_fo_visible()
-        {
-            if (efis_fo.InvokeRequired)
-            {
-                delInfoList1 @delInfoList1 = new delInfoList1(efis_fo_visible);
-                efis_fo.Invoke(@delInfoList1);
-            }
-            else
-            {
-                efis_fo.Visible = false;
-            }
-        }
-
-        public static void efis_capt_visible()
-        {
-            if (efis_capt.InvokeRequired)
-            {
-                delInfoList1 @delInfoList1 = new delInfoList1(efis_capt_visible);
-                efis_capt.Invoke(@delInfoList1);
-            }
-            else
-            {
-                efis_capt.Visible = false;
-            }
-        }
-
-        public static void efis_both_visible()
-        {
-            if (efis_both.InvokeRequired)
-            {
-                delInfoList1 @delInfoList1 = new delInfoList1(efis_both_visible);
-                efis_both.Invoke(@delInfoList1);
-            }
-            else
-            {
-                efis_both.Visible = false;
             }
         }
 
@@ -1005,7 +940,7 @@ namespace Project5
             }
             else
             {
-                efis_alt.Visible = true;
+                efis_alt.Visible = false;
             }
         }
 
@@ -1018,7 +953,7 @@ namespace Project5
             }
             else
             {
-                efis_def.Visible = true;
+                efis_def.Visible = false;
             }
         }
 
@@ -1031,7 +966,7 @@ namespace Project5
             }
             else
             {
-                efis_fo.Visible = true;
+                efis_fo.Visible = false;
             }
         }
 
@@ -1044,7 +979,7 @@ namespace Project5
             }
             else
             {
-                efis_capt.Visible = true;
+                efis_capt.Visible = false;
             }
         }
 
@@ -1057,59 +992,72 @@ namespace Project5
             }
             else
             {
+                efis_both.Visible = false;
+            }
+        }
+
+        public static void efis_alt_visible()
+        {
+            if (efis_alt.InvokeRequired)
+            {
+                delInfoList1 @delInfoList1 = new delInfoList1(efis_alt_visible);
+                efis_alt.Invoke(@delInfoList1);
+            }
+            else
+            {
+                efis_alt.Visible = true;
+            }
+        }
+
+        public static void efis_def_visible()
+        {
+            if (efis_def.InvokeRequired)
+            {
+                delInfoList1 @delInfoList1 = new delInfoList1(efis_def_visible);
+                efis_def.Invoke(@delInfoList1);
+            }
+            else
+            {
+                efis_def.Visible = true;
+            }
+        }
+
+        public static void efis_fo_visible()
+        {
+            if (efis_fo.InvokeRequired)
+            {
+                delInfoList1 @delInfoList1 = new delInfoList1(efis_fo_visible);
+                efis_fo.Invoke(@delInfoList1);
+            }
+            else
+            {
+                efis_fo.Visible = true;
+            }
+        }
+
+        public static void efis_capt_visible()
+        {
+            if (efis_capt.InvokeRequired)
+            {
+                delInfoList1 @delInfoList1 = new delInfoList1(efis_capt_visible);
+                efis_capt.Invoke(@delInfoList1);
+            }
+            else
+            {
+                efis_capt.Visible = true;
+            }
+        }
+
+        public static void efis_both_visible()
+        {
+            if (efis_both.InvokeRequired)
+            {
+                delInfoList1 @delInfoList1 = new delInfoList1(efis_both_visible);
+                efis_both.Invoke(@delInfoList1);
+            }
+            else
+            {
                 efis_both.Visible = true;
-            }
-        }
-
-        public static void to_conf_visible()
-        {
-            if (to_conf.InvokeRequired)
-            {
-                delInfoList1 @delInfoList1 = new delInfoList1(to_conf_visible);
-                to_conf.Invoke(@delInfoList1);
-            }
-            else
-            {
-                to_conf.Visible = false;
-            }
-        }
-
-        public static void FDvisible()
-        {
-            if (FD.InvokeRequired)
-            {
-                delInfoList1 @delInfoList1 = new delInfoList1(FDvisible);
-                FD.Invoke(@delInfoList1);
-            }
-            else
-            {
-                FD.Visible = false;
-            }
-        }
-
-        public static void LSvisible()
-        {
-            if (LS.InvokeRequired)
-            {
-                delInfoList1 @delInfoList1 = new delInfoList1(LSvisible);
-                LS.Invoke(@delInfoList1);
-            }
-            else
-            {
-                LS.Visible = false;
-            }
-        }
-
-        public static void Defaultvisible()
-        {
-            if (Default.InvokeRequired)
-            {
-                delInfoList1 @delInfoList1 = new delInfoList1(Defaultvisible);
-                Default.Invoke(@delInfoList1);
-            }
-            else
-            {
-                Default.Visible = false;
             }
         }
 
@@ -1122,7 +1070,7 @@ namespace Project5
             }
             else
             {
-                to_conf.Visible = true;
+                to_conf.Visible = false;
             }
         }
 
@@ -1135,7 +1083,7 @@ namespace Project5
             }
             else
             {
-                FD.Visible = true;
+                FD.Visible = false;
             }
         }
 
@@ -1148,7 +1096,7 @@ namespace Project5
             }
             else
             {
-                LS.Visible = true;
+                LS.Visible = false;
             }
         }
 
@@ -1161,15 +1109,67 @@ namespace Project5
             }
             else
             {
+                Default.Visible = false;
+            }
+        }
+
+        public static void to_conf_visible()
+        {
+            if (to_conf.InvokeRequired)
+            {
+                delInfoList1 @delInfoList1 = new delInfoList1(to_conf_visible);
+                to_conf.Invoke(@delInfoList1);
+            }
+            else
+            {
+                to_conf.Visible = true;
+            }
+        }
+
+        public static void FDvisible()
+        {
+            if (FD.InvokeRequired)
+            {
+                delInfoList1 @delInfoList1 = new delInfoList1(FDvisible);
+                FD.Invoke(@delInfoList1);
+            }
+            else
+            {
+                FD.Visible = true;
+            }
+        }
+
+        public static void LSvisible()
+        {
+            if (LS.InvokeRequired)
+            {
+                delInfoList1 @delInfoList1 = new delInfoList1(LSvisible);
+                LS.Invoke(@delInfoList1);
+            }
+            else
+            {
+                LS.Visible = true;
+            }
+        }
+
+        public static void Defaultvisible()
+        {
+            if (Default.InvokeRequired)
+            {
+                delInfoList1 @delInfoList1 = new delInfoList1(Defaultvisible);
+                Default.Invoke(@delInfoList1);
+            }
+            else
+            {
                 Default.Visible = true;
             }
         }
 
-        public static void EFIS_LED_visible()
+        public static void EFIS_LED_invisible()
         {
             if (EFIS_LED.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(EFIS_LED_visible);
+                delInfoList1 @delInfoList1 = new delInfoList1(EFIS_LED_invisible);
                 EFIS_LED.Invoke(@delInfoList1);
             }
             else
@@ -1343,11 +1343,11 @@ namespace Project5
             }
         }
 
-        public static void Resetvisible()
+        public static void Resetinvisible()
         {
             if (Reset.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(Resetvisible);
+                delInfoList1 @delInfoList1 = new delInfoList1(Resetinvisible);
                 Reset.Invoke(@delInfoList1);
             }
             else
@@ -1356,11 +1356,11 @@ namespace Project5
             }
         }
 
-        public static void HardwareLEDvisible()
+        public static void HardwareLEDinvisible()
         {
             if (HardwareLED.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(HardwareLEDvisible);
+                delInfoList1 @delInfoList1 = new delInfoList1(HardwareLEDinvisible);
                 HardwareLED.Invoke(@delInfoList1);
             }
             else
@@ -1369,11 +1369,11 @@ namespace Project5
             }
         }
 
-        public static void AddonLEDvisible()
+        public static void AddonLEDinvisible()
         {
             if (AddonLED.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(AddonLEDvisible);
+                delInfoList1 @delInfoList1 = new delInfoList1(AddonLEDinvisible);
                 AddonLED.Invoke(@delInfoList1);
             }
             else
@@ -1459,8 +1459,8 @@ namespace Project5
                 }
                 else
                 {
-                    FCU_tab_invisible();
-                    EFIS_tab_invisible();
+                    FCU_tab_visible();
+                    EFIS_tab_visible();
                     if (Module1.displayselected == Module1.displayselect.FCU)
                     {
                         this.FCU_tab_Click(this, EventArgs.Empty);
@@ -1485,22 +1485,22 @@ namespace Project5
             }
             else
             {
-                Resetvisible();
-                HardwareLEDvisible();
-                AddonLEDvisible();
-                EFIS_LED_visible();
-                firmwareversion_visible();
-                FCU_tab_visible();
-                EFIS_tab_visible();
-                efis_alt_visible();
-                efis_def_visible();
-                efis_fo_visible();
-                efis_capt_visible();
-                efis_both_visible();
-                to_conf_visible();
-                FDvisible();
-                LSvisible();
-                Defaultvisible();
+                Resetinvisible();
+                HardwareLEDinvisible();
+                AddonLEDinvisible();
+                EFIS_LED_invisible();
+                firmwareversion_invisible();
+                FCU_tab_invisible();
+                EFIS_tab_invisible();
+                efis_alt_invisible();
+                efis_def_invisible();
+                efis_fo_invisible();
+                efis_capt_invisible();
+                efis_both_invisible();
+                to_conf_invisible();
+                FDinvisible();
+                LSinvisible();
+                Defaultinvisible();
                 WASM_label1visible();
                 Verifyvisible();
                 Cautionvisible();
