@@ -88,11 +88,11 @@ namespace Project5
             this.MSFSworker = new BackgroundWorker();
             this.SERIALSTATUS = new BackgroundWorker();
             this.MSFSworker.DoWork += new DoWorkEventHandler(this.MSFSworker_DoWork);
-            this.MSFSworker.ProgressChanged += new ProgressChangedEventHandler(this.ProgressChanged);
-            this.MSFSworker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.RunWorkerCompleted);
+            this.MSFSworker.ProgressChanged += new ProgressChangedEventHandler(this.MSFSworker_ProgressChanged);
+            this.MSFSworker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.MSFSworker_RunWorkerCompleted);
             this.SERIALSTATUS.DoWork += new DoWorkEventHandler(this.SERIALSTATUS_DoWork);
-            this.SERIALSTATUS.ProgressChanged += new ProgressChangedEventHandler(this.ProgressChanged1);
-            this.SERIALSTATUS.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.RunWorkerCompleted1);
+            this.SERIALSTATUS.ProgressChanged += new ProgressChangedEventHandler(this.SERIALSTATUS_ProgressChanged);
+            this.SERIALSTATUS.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.SERIALSTATUS_RunWorkerCompleted);
             this.MSFSworker.RunWorkerAsync();
             this.SERIALSTATUS.RunWorkerAsync();
         }
@@ -767,23 +767,23 @@ namespace Project5
             this.PerformLayout();
         }
 
-        private void RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        private void MSFSworker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
         }
 
-        private void ProgressChanged(object sender, ProgressChangedEventArgs e)
+        private void MSFSworker_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
         }
 
         /// <summary>
         /// When this worker finishes, the form closes.
         /// </summary>
-        private void RunWorkerCompleted1(object sender, RunWorkerCompletedEventArgs e)
+        private void SERIALSTATUS_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             this.Close();
         }
 
-        private void ProgressChanged1(object sender, ProgressChangedEventArgs e)
+        private void SERIALSTATUS_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
         }
 
