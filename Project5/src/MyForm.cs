@@ -17,8 +17,8 @@ namespace Project5
         private static string Version_label;
         private unsafe sbyte* localdatapath;
         private unsafe sbyte* appdatapath;
-        private bool appdata;
-        private bool localappdata;
+        private bool steamUserCfg_found;
+        private bool MSUserCfg_found;
         private FolderBrowserDialog folderBrowserDialog1;
         private FolderBrowserDialog folderBrowserDialog2;
         private static Button Close_button;
@@ -795,10 +795,10 @@ namespace Project5
         {
             steampath_UserCfg = Environment.GetEnvironmentVariable("APPDATA") + @"\Microsoft Flight Simulator 2024\UserCfg.opt";
             MSpath_UserCfg = Environment.GetEnvironmentVariable("LOCALAPPDATA") + @"\Packages\Microsoft.Limitless_8wekyb3d8bbwe\LocalCache\UserCfg.opt";
-            this.appdata = System.IO.File.Exists(steampath_UserCfg);
-            this.localappdata = System.IO.File.Exists(MSpath_UserCfg);
-            steampath = this.appdata ? Communityfolder(steampath_UserCfg) : null;
-            MSpath = this.localappdata ? Communityfolder(MSpath_UserCfg) : null;
+            this.steamUserCfg_found = System.IO.File.Exists(steampath_UserCfg);
+            this.MSUserCfg_found = System.IO.File.Exists(MSpath_UserCfg);
+            steampath = this.steamUserCfg_found ? Communityfolder(steampath_UserCfg) : null;
+            MSpath = this.MSUserCfg_found ? Communityfolder(MSpath_UserCfg) : null;
             Module1.steamfound = steampath != null;
             Module1.msstorefound = MSpath != null;
             this.Invoke(new delInfoList1(Pathvisible));
@@ -1299,14 +1299,14 @@ namespace Project5
                 {
                     Module1.installcheck = Module1.wiringcheck.notfound;
                 }
-                string text = null;
-                string text2 = null;
+                string verifytext = null;
+                string cautiontext = null;
                 // When both editions are found, Windows Store is preselected and its path is
                 // shown. Steam is never chosen by default in that case.
                 if (Module1.installcheck == Module1.wiringcheck.both)
                 {
-                    text = "Steam and Windows Store are detected.";
-                    text2 = "Caution: Verify the correct Community location or modify before install.";
+                    verifytext = "Steam and Windows Store are detected.";
+                    cautiontext = "Caution: Verify the correct Community location or modify before install.";
                     // Setting Checked raises WINDOWS_CheckedChanged synchronously. Anything that
                     // handler writes to Path is then overwritten by the line below.
                     WindowsStore.Checked = true;
@@ -1314,32 +1314,32 @@ namespace Project5
                 }
                 else if (Module1.installcheck == Module1.wiringcheck.windowsstore)
                 {
-                    text = "Windows Store Version is detected.";
-                    text2 = "Caution: Verify the correct Community location or modify before install.";
+                    verifytext = "Windows Store Version is detected.";
+                    cautiontext = "Caution: Verify the correct Community location or modify before install.";
                     WindowsStore.Checked = true;
                     Path.Text = MSpath;
                 }
                 else if (Module1.installcheck == Module1.wiringcheck.steam)
                 {
-                    text = "Steam Version is detected.";
-                    text2 = "Caution: Verify the correct Community location or modify before install.";
+                    verifytext = "Steam Version is detected.";
+                    cautiontext = "Caution: Verify the correct Community location or modify before install.";
                     Steam.Checked = true;
                     Path.Text = steampath;
                 }
                 else if (Module1.installcheck == Module1.wiringcheck.notfound)
                 {
-                    text = "The MSFS community folder can't be found.";
-                    text2 = "Please locate in the following section.";
+                    verifytext = "The MSFS community folder can't be found.";
+                    cautiontext = "Please locate in the following section.";
                     // In the not-found case both edition buttons are cleared. The Path box then
                     // holds a message instead of a folder, so its text is not a usable path.
                     Steam.Checked = false;
                     WindowsStore.Checked = false;
                     Path.Text = "Unable to locate MSFS Community folder. Please manually select it here if you are using boxed edition or have custom\u00A0location.";
                 }
-                // text and text2 stay null only if installcheck matches none of the four branches.
-                // All four values are assigned just above, so that does not happen here.
-                Verify.Text = text;
-                Caution.Text = text2;
+                // verifytext and cautiontext stay null only if installcheck matches none of the four
+                // branches. All four values are assigned just above, so that does not happen here.
+                Verify.Text = verifytext;
+                Caution.Text = cautiontext;
             }
         }
 
