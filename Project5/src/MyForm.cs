@@ -107,12 +107,10 @@ namespace Project5
             {
                 try
                 {
-                    IContainer components = this.components;
-                    if (components != null)
+                    if (this.components != null)
                     {
-                        components.Dispose();
+                        this.components.Dispose();
                     }
-                    GC.KeepAlive(this);
                 }
                 finally
                 {
@@ -855,9 +853,7 @@ namespace Project5
         {
             if (firmwareversion.InvokeRequired)
             {
-                delInfoList method = new delInfoList(builddateupdate);
-                object[] args = new object[] { value };
-                firmwareversion.Invoke(method, args);
+                firmwareversion.Invoke(new delInfoList(builddateupdate), value);
             }
             else
             {
@@ -870,8 +866,7 @@ namespace Project5
         {
             if (firmwareversion.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(firmwareversion_invisible);
-                firmwareversion.Invoke(@delInfoList1);
+                firmwareversion.Invoke(new delInfoList1(firmwareversion_invisible));
             }
             else
             {
@@ -883,8 +878,7 @@ namespace Project5
         {
             if (EFIS_tab.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(EFIS_tab_invisible);
-                EFIS_tab.Invoke(@delInfoList1);
+                EFIS_tab.Invoke(new delInfoList1(EFIS_tab_invisible));
             }
             else
             {
@@ -896,8 +890,7 @@ namespace Project5
         {
             if (FCU_tab.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(FCU_tab_invisible);
-                FCU_tab.Invoke(@delInfoList1);
+                FCU_tab.Invoke(new delInfoList1(FCU_tab_invisible));
             }
             else
             {
@@ -909,8 +902,7 @@ namespace Project5
         {
             if (EFIS_tab.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(EFIS_tab_visible);
-                EFIS_tab.Invoke(@delInfoList1);
+                EFIS_tab.Invoke(new delInfoList1(EFIS_tab_visible));
             }
             else
             {
@@ -922,8 +914,7 @@ namespace Project5
         {
             if (FCU_tab.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(FCU_tab_visible);
-                FCU_tab.Invoke(@delInfoList1);
+                FCU_tab.Invoke(new delInfoList1(FCU_tab_visible));
             }
             else
             {
@@ -935,8 +926,7 @@ namespace Project5
         {
             if (efis_alt.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(efis_alt_invisible);
-                efis_alt.Invoke(@delInfoList1);
+                efis_alt.Invoke(new delInfoList1(efis_alt_invisible));
             }
             else
             {
@@ -948,8 +938,7 @@ namespace Project5
         {
             if (efis_def.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(efis_def_invisible);
-                efis_def.Invoke(@delInfoList1);
+                efis_def.Invoke(new delInfoList1(efis_def_invisible));
             }
             else
             {
@@ -961,8 +950,7 @@ namespace Project5
         {
             if (efis_fo.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(efis_fo_invisible);
-                efis_fo.Invoke(@delInfoList1);
+                efis_fo.Invoke(new delInfoList1(efis_fo_invisible));
             }
             else
             {
@@ -974,8 +962,7 @@ namespace Project5
         {
             if (efis_capt.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(efis_capt_invisible);
-                efis_capt.Invoke(@delInfoList1);
+                efis_capt.Invoke(new delInfoList1(efis_capt_invisible));
             }
             else
             {
@@ -987,8 +974,7 @@ namespace Project5
         {
             if (efis_both.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(efis_both_invisible);
-                efis_both.Invoke(@delInfoList1);
+                efis_both.Invoke(new delInfoList1(efis_both_invisible));
             }
             else
             {
@@ -1000,8 +986,7 @@ namespace Project5
         {
             if (efis_alt.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(efis_alt_visible);
-                efis_alt.Invoke(@delInfoList1);
+                efis_alt.Invoke(new delInfoList1(efis_alt_visible));
             }
             else
             {
@@ -1013,8 +998,7 @@ namespace Project5
         {
             if (efis_def.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(efis_def_visible);
-                efis_def.Invoke(@delInfoList1);
+                efis_def.Invoke(new delInfoList1(efis_def_visible));
             }
             else
             {
@@ -1026,8 +1010,7 @@ namespace Project5
         {
             if (efis_fo.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(efis_fo_visible);
-                efis_fo.Invoke(@delInfoList1);
+                efis_fo.Invoke(new delInfoList1(efis_fo_visible));
             }
             else
             {
@@ -1039,8 +1022,7 @@ namespace Project5
         {
             if (efis_capt.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(efis_capt_visible);
-                efis_capt.Invoke(@delInfoList1);
+                efis_capt.Invoke(new delInfoList1(efis_capt_visible));
             }
             else
             {
@@ -1052,8 +1034,7 @@ namespace Project5
         {
             if (efis_both.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(efis_both_visible);
-                efis_both.Invoke(@delInfoList1);
+                efis_both.Invoke(new delInfoList1(efis_both_visible));
             }
             else
             {
@@ -1065,8 +1046,7 @@ namespace Project5
         {
             if (to_conf.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(to_conf_invisible);
-                to_conf.Invoke(@delInfoList1);
+                to_conf.Invoke(new delInfoList1(to_conf_invisible));
             }
             else
             {
@@ -1078,8 +1058,7 @@ namespace Project5
         {
             if (FD.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(FDinvisible);
-                FD.Invoke(@delInfoList1);
+                FD.Invoke(new delInfoList1(FDinvisible));
             }
             else
             {
@@ -1091,8 +1070,7 @@ namespace Project5
         {
             if (LS.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(LSinvisible);
-                LS.Invoke(@delInfoList1);
+                LS.Invoke(new delInfoList1(LSinvisible));
             }
             else
             {
@@ -1104,8 +1082,7 @@ namespace Project5
         {
             if (Default.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(Defaultinvisible);
-                Default.Invoke(@delInfoList1);
+                Default.Invoke(new delInfoList1(Defaultinvisible));
             }
             else
             {
@@ -1117,8 +1094,7 @@ namespace Project5
         {
             if (to_conf.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(to_conf_visible);
-                to_conf.Invoke(@delInfoList1);
+                to_conf.Invoke(new delInfoList1(to_conf_visible));
             }
             else
             {
@@ -1130,8 +1106,7 @@ namespace Project5
         {
             if (FD.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(FDvisible);
-                FD.Invoke(@delInfoList1);
+                FD.Invoke(new delInfoList1(FDvisible));
             }
             else
             {
@@ -1143,8 +1118,7 @@ namespace Project5
         {
             if (LS.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(LSvisible);
-                LS.Invoke(@delInfoList1);
+                LS.Invoke(new delInfoList1(LSvisible));
             }
             else
             {
@@ -1156,8 +1130,7 @@ namespace Project5
         {
             if (Default.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(Defaultvisible);
-                Default.Invoke(@delInfoList1);
+                Default.Invoke(new delInfoList1(Defaultvisible));
             }
             else
             {
@@ -1169,8 +1142,7 @@ namespace Project5
         {
             if (EFIS_LED.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(EFIS_LED_invisible);
-                EFIS_LED.Invoke(@delInfoList1);
+                EFIS_LED.Invoke(new delInfoList1(EFIS_LED_invisible));
             }
             else
             {
@@ -1182,8 +1154,7 @@ namespace Project5
         {
             if (WASM_label1.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(WASM_label1visible);
-                WASM_label1.Invoke(@delInfoList1);
+                WASM_label1.Invoke(new delInfoList1(WASM_label1visible));
             }
             else
             {
@@ -1195,8 +1166,7 @@ namespace Project5
         {
             if (Verify.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(Verifyvisible);
-                Verify.Invoke(@delInfoList1);
+                Verify.Invoke(new delInfoList1(Verifyvisible));
             }
             else
             {
@@ -1208,8 +1178,7 @@ namespace Project5
         {
             if (Caution.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(Cautionvisible);
-                Caution.Invoke(@delInfoList1);
+                Caution.Invoke(new delInfoList1(Cautionvisible));
             }
             else
             {
@@ -1224,8 +1193,7 @@ namespace Project5
         {
             if (install_progress.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(install_progressvisible);
-                install_progress.Invoke(@delInfoList1);
+                install_progress.Invoke(new delInfoList1(install_progressvisible));
             }
             else
             {
@@ -1241,8 +1209,7 @@ namespace Project5
         {
             if (Install.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(Installvisible);
-                Install.Invoke(@delInfoList1);
+                Install.Invoke(new delInfoList1(Installvisible));
             }
             else
             {
@@ -1255,8 +1222,7 @@ namespace Project5
         {
             if (Fileexplorer.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(Fileexplorervisible);
-                Fileexplorer.Invoke(@delInfoList1);
+                Fileexplorer.Invoke(new delInfoList1(Fileexplorervisible));
             }
             else
             {
@@ -1272,8 +1238,7 @@ namespace Project5
         {
             if (Path.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(Pathvisible);
-                Path.Invoke(@delInfoList1);
+                Path.Invoke(new delInfoList1(Pathvisible));
             }
             else
             {
@@ -1347,8 +1312,7 @@ namespace Project5
         {
             if (Reset.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(Resetinvisible);
-                Reset.Invoke(@delInfoList1);
+                Reset.Invoke(new delInfoList1(Resetinvisible));
             }
             else
             {
@@ -1360,8 +1324,7 @@ namespace Project5
         {
             if (HardwareLED.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(HardwareLEDinvisible);
-                HardwareLED.Invoke(@delInfoList1);
+                HardwareLED.Invoke(new delInfoList1(HardwareLEDinvisible));
             }
             else
             {
@@ -1373,8 +1336,7 @@ namespace Project5
         {
             if (AddonLED.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(AddonLEDinvisible);
-                AddonLED.Invoke(@delInfoList1);
+                AddonLED.Invoke(new delInfoList1(AddonLEDinvisible));
             }
             else
             {
@@ -1386,8 +1348,7 @@ namespace Project5
         {
             if (foldernotfound.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(foldernotfoundvisible);
-                foldernotfound.Invoke(@delInfoList1);
+                foldernotfound.Invoke(new delInfoList1(foldernotfoundvisible));
             }
             else
             {
@@ -1399,8 +1360,7 @@ namespace Project5
         {
             if (WindowsStore.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(WindowsStorevisible);
-                WindowsStore.Invoke(@delInfoList1);
+                WindowsStore.Invoke(new delInfoList1(WindowsStorevisible));
             }
             else
             {
@@ -1412,8 +1372,7 @@ namespace Project5
         {
             if (Steam.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(Steamvisible);
-                Steam.Invoke(@delInfoList1);
+                Steam.Invoke(new delInfoList1(Steamvisible));
             }
             else
             {
@@ -1431,8 +1390,7 @@ namespace Project5
         {
             if (this.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(this.unitpage);
-                this.Invoke(@delInfoList1);
+                this.Invoke(new delInfoList1(this.unitpage));
             }
             else
             {
@@ -1480,8 +1438,7 @@ namespace Project5
         {
             if (this.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(this.installpage);
-                this.Invoke(@delInfoList1);
+                this.Invoke(new delInfoList1(this.installpage));
             }
             else
             {
@@ -1525,8 +1482,7 @@ namespace Project5
         {
             if (this.InvokeRequired)
             {
-                delInfoList1 @delInfoList1 = new delInfoList1(this.LEDupdate);
-                this.Invoke(@delInfoList1);
+                this.Invoke(new delInfoList1(this.LEDupdate));
             }
             else
             {
@@ -1612,9 +1568,7 @@ namespace Project5
         private void Minimize_Click(object sender, MouseEventArgs e)
         {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(MyForm));
-            Image image = (Image)resources.GetObject("minimize_photo.Image");
-            this.Minimize_button.BackgroundImage = image;
-            GC.KeepAlive(this);
+            this.Minimize_button.BackgroundImage = (Image)resources.GetObject("minimize_photo.Image");
         }
 
         /// <summary>
@@ -1626,9 +1580,8 @@ namespace Project5
             // The Versionnumber label is used only as a place to put focus.
             this.Versionnumber.Focus();
             ComponentResourceManager resources = new ComponentResourceManager(typeof(MyForm));
-            Image image = (Image)resources.GetObject("White2.Image");
-            this.Minimize_button.BackgroundImage = image;
-            base.WindowState = FormWindowState.Minimized;
+            this.Minimize_button.BackgroundImage = (Image)resources.GetObject("White2.Image");
+            this.WindowState = FormWindowState.Minimized;
         }
 
         /// <summary>
@@ -1637,17 +1590,14 @@ namespace Project5
         private void Close_Clicked(object sender, MouseEventArgs e)
         {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(MyForm));
-            Image image = (Image)resources.GetObject("close_photo.Image");
-            Close_button.BackgroundImage = image;
-            GC.KeepAlive(this);
+            Close_button.BackgroundImage = (Image)resources.GetObject("close_photo.Image");
         }
 
         private void Close_Release(object sender, MouseEventArgs e)
         {
             this.Versionnumber.Focus();
             ComponentResourceManager resources = new ComponentResourceManager(typeof(MyForm));
-            Image image = (Image)resources.GetObject("White2.Image");
-            Close_button.BackgroundImage = image;
+            Close_button.BackgroundImage = (Image)resources.GetObject("White2.Image");
             // The off and reset commands go out before closeSerial, because once the port is
             // closed they have nowhere to go. The form closes only after all of them have been
             // sent.
@@ -1670,19 +1620,14 @@ namespace Project5
         private void RESET_DOWN(object sender, MouseEventArgs e)
         {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(MyForm));
-            Image image = (Image)resources.GetObject("White2.Image");
-            HardwareLED.BackgroundImage = image;
-            image = (Image)resources.GetObject("White2.Image");
-            EFIS_LED.BackgroundImage = image;
-            image = (Image)resources.GetObject("White2.Image");
-            AddonLED.BackgroundImage = image;
-            image = (Image)resources.GetObject("RESET_photo.Image");
-            Reset.BackgroundImage = image;
+            HardwareLED.BackgroundImage = (Image)resources.GetObject("White2.Image");
+            EFIS_LED.BackgroundImage = (Image)resources.GetObject("White2.Image");
+            AddonLED.BackgroundImage = (Image)resources.GetObject("White2.Image");
+            Reset.BackgroundImage = (Image)resources.GetObject("RESET_photo.Image");
             // The value must be written before resetDISPLAY runs.
             Module1.lastsentvalue = 999;
             Module1.resetmode = Module1.resettype.manual;
             Module1.resetDISPLAY();
-            GC.KeepAlive(this);
         }
 
         /// <summary>
@@ -1692,9 +1637,7 @@ namespace Project5
         {
             this.Versionnumber.Focus();
             ComponentResourceManager resources = new ComponentResourceManager(typeof(MyForm));
-            Image image = (Image)resources.GetObject("White2.Image");
-            Reset.BackgroundImage = image;
-            GC.KeepAlive(this);
+            Reset.BackgroundImage = (Image)resources.GetObject("White2.Image");
         }
 
         /// <summary>
@@ -1705,11 +1648,7 @@ namespace Project5
         private void dialog_DOWN(object sender, MouseEventArgs e)
         {
             this.dragging = true;
-            int y = e.Y;
-            int x = e.X;
-            Point location = new Point(x, y);
-            this.offset = location;
-            GC.KeepAlive(this);
+            this.offset = e.Location;
         }
 
         private void dialog_MOVE(object sender, MouseEventArgs e)
@@ -1719,17 +1658,13 @@ namespace Project5
             if (this.dragging)
             {
                 // e.Location is relative to movedialog.
-                Point point = base.PointToScreen(e.Location);
-                int y = point.Y;
-                int x = point.X;
+                Point point = this.PointToScreen(e.Location);
                 // This keeps the grabbed point under the cursor. For example, with offset (100,10)
                 // and the cursor at screen (600,300), the form moves to (500,290). The form's
                 // PointToScreen is used for a position from movedialog's events, which only works
                 // while movedialog stays at (0,0).
-                Point location = new Point(x - this.offset.X, y - this.offset.Y);
-                base.Location = location;
+                this.Location = new Point(point.X - this.offset.X, point.Y - this.offset.Y);
             }
-            GC.KeepAlive(this);
         }
 
         private void dialog_UP(object sender, MouseEventArgs e)
@@ -1808,7 +1743,6 @@ namespace Project5
             }
             // Focus is parked on a label again, so that no option button keeps the focus cue.
             this.Versionnumber.Focus();
-            GC.KeepAlive(this);
         }
 
         /// <summary>
@@ -1857,7 +1791,6 @@ namespace Project5
                 Default.Checked = true;
             }
             this.Versionnumber.Focus();
-            GC.KeepAlive(this);
         }
 
         /// <summary>
