@@ -1705,7 +1705,6 @@ namespace Project5
             to_conf.Visible = false;
             FD.Visible = false;
             LS.Visible = false;
-            to_conf.Visible = false;
             // Only standard and alternate check a button. Any other displaymodel value leaves the
             // earlier checked state unchanged.
             if (Module1.displaymodel != Module1.DISPLAYMODEL.standard)
@@ -1766,7 +1765,6 @@ namespace Project5
             to_conf.Visible = true;
             FD.Visible = true;
             LS.Visible = true;
-            to_conf.Visible = true;
             // standard, to_conf, FD and LS map to Default, to_conf, FD and LS.
             if (Module1.fcumode != Module1.FCU_Mode.standard)
             {
