@@ -46,7 +46,7 @@ namespace remove_WASMfolder
                     // Joining with NewLine keeps the whole file as one string. The file is
                     // expected to hold a single line with no trailing newline; otherwise the
                     // embedded line break makes every built path fail to match, and the existence
-                    // checks return false. For example, "C:\X" becomes "C:\X\dorviVan_WASM_V2.0.1".
+                    // checks return false. For example, "C:\X" becomes "C:\X\miniCOCKPIT_WASM_V2.0.1".
                     string dorvivan_wasm_v201 = string.Join(Environment.NewLine, linesDoc) + @"\miniCOCKPIT_WASM_V2.0.1";
                     string dorvivan_wasm_v200 = string.Join(Environment.NewLine, linesDoc) + @"\miniCOCKPIT_WASM_V2.0.0";
                     string dorvivan_wasm_v109 = string.Join(Environment.NewLine, linesDoc) + @"\miniCOCKPIT_WASM_V1.0.9";
@@ -144,33 +144,33 @@ namespace remove_WASMfolder
 
                     // This is the raw saved location, without a version suffix, used to detect the
                     // Store edition layout.
-                    string dorvivan_clone1 = string.Join(Environment.NewLine, linesDoc);
+                    string savedDoc = string.Join(Environment.NewLine, linesDoc);
 
                     // The match is case-sensitive and looks for the Community folder under
                     // LocalCache\Packages. Only a location containing that exact segment gets the
                     // second, Store packages pass.
-                    if (dorvivan_clone1.Contains(@"\LocalCache\Packages\Community"))
+                    if (savedDoc.Contains(@"\LocalCache\Packages\Community"))
                     {
                         // This rewrites the saved path to the sibling LocalState\packages folder.
                         // For example, "...\LocalCache\Packages\Community" becomes
                         // "...\LocalState\packages". Every occurrence of the segment is replaced.
-                        string dorvivan_clone2 = dorvivan_clone1.Replace(@"\LocalCache\Packages\Community", @"\LocalState\packages");
+                        string storePackagesDoc = savedDoc.Replace(@"\LocalCache\Packages\Community", @"\LocalState\packages");
                         // Folder names here are lower-case, unlike the pass above. Windows paths
                         // are not case-sensitive by default, so this lettering does not affect
                         // matching there.
-                        string dorvivan_wasm_v2011 = dorvivan_clone2 + @"\minicockpit_wasm_v2.0.1";
-                        string dorvivan_wasm_v2001 = dorvivan_clone2 + @"\minicockpit_wasm_v2.0.0";
-                        string dorvivan_wasm_v1091 = dorvivan_clone2 + @"\minicockpit_wasm_v1.0.9";
-                        string dorvivan_wasm_v1081 = dorvivan_clone2 + @"\minicockpit_wasm_v1.0.8";
-                        string dorvivan_wasm_v1071 = dorvivan_clone2 + @"\minicockpit_wasm_v1.0.7";
-                        string dorvivan_wasm_v1061 = dorvivan_clone2 + @"\minicockpit_wasm_v1.0.6";
-                        string dorvivan_wasm_v1051 = dorvivan_clone2 + @"\minicockpit_wasm_v1.0.5";
-                        string dorvivan_wasm_v1041 = dorvivan_clone2 + @"\minicockpit_wasm_v1.0.4";
-                        string dorvivan_wasm_v1031 = dorvivan_clone2 + @"\minicockpit_wasm_v1.0.3";
-                        string dorvivan_wasm_v1021 = dorvivan_clone2 + @"\minicockpit_wasm_v1.0.2";
-                        string dorvivan_wasm_v1011 = dorvivan_clone2 + @"\minicockpit_wasm_v1.0.1";
+                        string dorvivan_wasm_v2011 = storePackagesDoc + @"\minicockpit_wasm_v2.0.1";
+                        string dorvivan_wasm_v2001 = storePackagesDoc + @"\minicockpit_wasm_v2.0.0";
+                        string dorvivan_wasm_v1091 = storePackagesDoc + @"\minicockpit_wasm_v1.0.9";
+                        string dorvivan_wasm_v1081 = storePackagesDoc + @"\minicockpit_wasm_v1.0.8";
+                        string dorvivan_wasm_v1071 = storePackagesDoc + @"\minicockpit_wasm_v1.0.7";
+                        string dorvivan_wasm_v1061 = storePackagesDoc + @"\minicockpit_wasm_v1.0.6";
+                        string dorvivan_wasm_v1051 = storePackagesDoc + @"\minicockpit_wasm_v1.0.5";
+                        string dorvivan_wasm_v1041 = storePackagesDoc + @"\minicockpit_wasm_v1.0.4";
+                        string dorvivan_wasm_v1031 = storePackagesDoc + @"\minicockpit_wasm_v1.0.3";
+                        string dorvivan_wasm_v1021 = storePackagesDoc + @"\minicockpit_wasm_v1.0.2";
+                        string dorvivan_wasm_v1011 = storePackagesDoc + @"\minicockpit_wasm_v1.0.1";
                         // As above, the oldest version uses the two-part name v1.0.
-                        string dorvivan_wasm_v1001 = dorvivan_clone2 + @"\minicockpit_wasm_v1.0";
+                        string dorvivan_wasm_v1001 = storePackagesDoc + @"\minicockpit_wasm_v1.0";
 
                         bool Dir2011 = System.IO.Directory.Exists(dorvivan_wasm_v2011);
                         bool Dir2001 = System.IO.Directory.Exists(dorvivan_wasm_v2001);
@@ -187,12 +187,12 @@ namespace remove_WASMfolder
 
                         // As in the first pass, 2.0.3 and 2.0.2 are handled inline, before the
                         // pre-captured versions.
-                        string dorvivan_wasm_v2031 = dorvivan_clone2 + @"\minicockpit_wasm_v2.0.3";
+                        string dorvivan_wasm_v2031 = storePackagesDoc + @"\minicockpit_wasm_v2.0.3";
                         if (Directory.Exists(dorvivan_wasm_v2031))
                         {
                             Directory.Delete(dorvivan_wasm_v2031, true);
                         }
-                        string dorvivan_wasm_v2021 = dorvivan_clone2 + @"\minicockpit_wasm_v2.0.2";
+                        string dorvivan_wasm_v2021 = storePackagesDoc + @"\minicockpit_wasm_v2.0.2";
                         if (Directory.Exists(dorvivan_wasm_v2021))
                         {
                             Directory.Delete(dorvivan_wasm_v2021, true);
@@ -257,202 +257,202 @@ namespace remove_WASMfolder
                 {
                     // Like the documents pass, this is read lazily and re-enumerated by each Join
                     // below. The file should hold one line with no trailing newline.
-                    IEnumerable<string> lines = File.ReadLines(pathInProg);
+                    IEnumerable<string> linesProg = File.ReadLines(pathInProg);
 
-                    string dorvivan_wasm_v2012 = string.Join(Environment.NewLine, lines) + @"\miniCOCKPIT_WASM_V2.0.1";
-                    string dorvivan_wasm_v2002 = string.Join(Environment.NewLine, lines) + @"\miniCOCKPIT_WASM_V2.0.0";
-                    string dorvivan_wasm_v1092 = string.Join(Environment.NewLine, lines) + @"\miniCOCKPIT_WASM_V1.0.9";
-                    string dorvivan_wasm_v1082 = string.Join(Environment.NewLine, lines) + @"\miniCOCKPIT_WASM_V1.0.8";
-                    string dorvivan_wasm_v1072 = string.Join(Environment.NewLine, lines) + @"\miniCOCKPIT_WASM_V1.0.7";
-                    string dorvivan_wasm_v1062 = string.Join(Environment.NewLine, lines) + @"\miniCOCKPIT_WASM_V1.0.6";
-                    string dorvivan_wasm_v1052 = string.Join(Environment.NewLine, lines) + @"\miniCOCKPIT_WASM_V1.0.5";
-                    string dorvivan_wasm_v1042 = string.Join(Environment.NewLine, lines) + @"\miniCOCKPIT_WASM_V1.0.4";
-                    string dorvivan_wasm_v1032 = string.Join(Environment.NewLine, lines) + @"\miniCOCKPIT_WASM_V1.0.3";
-                    string dorvivan_wasm_v1022 = string.Join(Environment.NewLine, lines) + @"\miniCOCKPIT_WASM_V1.0.2";
-                    string dorvivan_wasm_v1012 = string.Join(Environment.NewLine, lines) + @"\miniCOCKPIT_WASM_V1.0.1";
+                    string dorvivan_wasm_v2012 = string.Join(Environment.NewLine, linesProg) + @"\miniCOCKPIT_WASM_V2.0.1";
+                    string dorvivan_wasm_v2002 = string.Join(Environment.NewLine, linesProg) + @"\miniCOCKPIT_WASM_V2.0.0";
+                    string dorvivan_wasm_v1092 = string.Join(Environment.NewLine, linesProg) + @"\miniCOCKPIT_WASM_V1.0.9";
+                    string dorvivan_wasm_v1082 = string.Join(Environment.NewLine, linesProg) + @"\miniCOCKPIT_WASM_V1.0.8";
+                    string dorvivan_wasm_v1072 = string.Join(Environment.NewLine, linesProg) + @"\miniCOCKPIT_WASM_V1.0.7";
+                    string dorvivan_wasm_v1062 = string.Join(Environment.NewLine, linesProg) + @"\miniCOCKPIT_WASM_V1.0.6";
+                    string dorvivan_wasm_v1052 = string.Join(Environment.NewLine, linesProg) + @"\miniCOCKPIT_WASM_V1.0.5";
+                    string dorvivan_wasm_v1042 = string.Join(Environment.NewLine, linesProg) + @"\miniCOCKPIT_WASM_V1.0.4";
+                    string dorvivan_wasm_v1032 = string.Join(Environment.NewLine, linesProg) + @"\miniCOCKPIT_WASM_V1.0.3";
+                    string dorvivan_wasm_v1022 = string.Join(Environment.NewLine, linesProg) + @"\miniCOCKPIT_WASM_V1.0.2";
+                    string dorvivan_wasm_v1012 = string.Join(Environment.NewLine, linesProg) + @"\miniCOCKPIT_WASM_V1.0.1";
                     // The oldest version uses the two-part name V1.0.
-                    string dorvivan_wasm_v1002 = string.Join(Environment.NewLine, lines) + @"\miniCOCKPIT_WASM_V1.0";
+                    string dorvivan_wasm_v1002 = string.Join(Environment.NewLine, linesProg) + @"\miniCOCKPIT_WASM_V1.0";
 
                     // These existence flags are captured before any deletion in this pass. The
                     // 2.0.1 flag is taken separately just below, but its timing is equivalent
                     // because it is also checked before any delete.
-                    bool Program2002 = System.IO.Directory.Exists(dorvivan_wasm_v2002);
-                    bool Program1092 = System.IO.Directory.Exists(dorvivan_wasm_v1092);
-                    bool Program1082 = System.IO.Directory.Exists(dorvivan_wasm_v1082);
-                    bool Program1072 = System.IO.Directory.Exists(dorvivan_wasm_v1072);
-                    bool Program1062 = System.IO.Directory.Exists(dorvivan_wasm_v1062);
-                    bool Program1052 = System.IO.Directory.Exists(dorvivan_wasm_v1052);
-                    bool Program1042 = System.IO.Directory.Exists(dorvivan_wasm_v1042);
-                    bool Program1032 = System.IO.Directory.Exists(dorvivan_wasm_v1032);
-                    bool Program1022 = System.IO.Directory.Exists(dorvivan_wasm_v1022);
-                    bool Program1012 = System.IO.Directory.Exists(dorvivan_wasm_v1012);
-                    bool Program1002 = System.IO.Directory.Exists(dorvivan_wasm_v1002);
+                    bool Dir2002 = System.IO.Directory.Exists(dorvivan_wasm_v2002);
+                    bool Dir1092 = System.IO.Directory.Exists(dorvivan_wasm_v1092);
+                    bool Dir1082 = System.IO.Directory.Exists(dorvivan_wasm_v1082);
+                    bool Dir1072 = System.IO.Directory.Exists(dorvivan_wasm_v1072);
+                    bool Dir1062 = System.IO.Directory.Exists(dorvivan_wasm_v1062);
+                    bool Dir1052 = System.IO.Directory.Exists(dorvivan_wasm_v1052);
+                    bool Dir1042 = System.IO.Directory.Exists(dorvivan_wasm_v1042);
+                    bool Dir1032 = System.IO.Directory.Exists(dorvivan_wasm_v1032);
+                    bool Dir1022 = System.IO.Directory.Exists(dorvivan_wasm_v1022);
+                    bool Dir1012 = System.IO.Directory.Exists(dorvivan_wasm_v1012);
+                    bool Dir1002 = System.IO.Directory.Exists(dorvivan_wasm_v1002);
 
-                    bool Program2012Direct = System.IO.Directory.Exists(dorvivan_wasm_v2012);
+                    bool Dir2012 = System.IO.Directory.Exists(dorvivan_wasm_v2012);
 
                     // Versions 2.0.3 and 2.0.2 are checked and deleted inline, ahead of the
                     // flagged versions.
-                    string dorvivan_wasm_v2032 = string.Join(Environment.NewLine, lines) + @"\miniCOCKPIT_WASM_V2.0.3";
+                    string dorvivan_wasm_v2032 = string.Join(Environment.NewLine, linesProg) + @"\miniCOCKPIT_WASM_V2.0.3";
                     if (Directory.Exists(dorvivan_wasm_v2032))
                     {
                         Directory.Delete(dorvivan_wasm_v2032, true);
                     }
-                    string dorvivan_wasm_v2022 = string.Join(Environment.NewLine, lines) + @"\miniCOCKPIT_WASM_V2.0.2";
+                    string dorvivan_wasm_v2022 = string.Join(Environment.NewLine, linesProg) + @"\miniCOCKPIT_WASM_V2.0.2";
                     if (Directory.Exists(dorvivan_wasm_v2022))
                     {
                         Directory.Delete(dorvivan_wasm_v2022, true);
                     }
 
-                    if (Program2012Direct)
+                    if (Dir2012)
                     {
                         System.IO.Directory.Delete(dorvivan_wasm_v2012, true);
                     }
 
-                    if (Program2002)
+                    if (Dir2002)
                     {
                         System.IO.Directory.Delete(dorvivan_wasm_v2002, true);
                     }
-                    if (Program1092)
+                    if (Dir1092)
                     {
                         System.IO.Directory.Delete(dorvivan_wasm_v1092, true);
                     }
-                    if (Program1082)
+                    if (Dir1082)
                     {
                         System.IO.Directory.Delete(dorvivan_wasm_v1082, true);
                     }
-                    if (Program1072)
+                    if (Dir1072)
                     {
                         System.IO.Directory.Delete(dorvivan_wasm_v1072, true);
                     }
-                    if (Program1062)
+                    if (Dir1062)
                     {
                         System.IO.Directory.Delete(dorvivan_wasm_v1062, true);
                     }
-                    if (Program1052)
+                    if (Dir1052)
                     {
                         System.IO.Directory.Delete(dorvivan_wasm_v1052, true);
                     }
-                    if (Program1042)
+                    if (Dir1042)
                     {
                         System.IO.Directory.Delete(dorvivan_wasm_v1042, true);
                     }
-                    if (Program1032)
+                    if (Dir1032)
                     {
                         System.IO.Directory.Delete(dorvivan_wasm_v1032, true);
                     }
-                    if (Program1022)
+                    if (Dir1022)
                     {
                         System.IO.Directory.Delete(dorvivan_wasm_v1022, true);
                     }
-                    if (Program1012)
+                    if (Dir1012)
                     {
                         System.IO.Directory.Delete(dorvivan_wasm_v1012, true);
                     }
-                    if (Program1002)
+                    if (Dir1002)
                     {
                         System.IO.Directory.Delete(dorvivan_wasm_v1002, true);
                     }
 
                     // This is the raw program-folder location, used for the same Store edition
                     // detection as the documents pass.
-                    string dorvivan_clone4 = string.Join(Environment.NewLine, lines);
+                    string savedProg = string.Join(Environment.NewLine, linesProg);
 
                     // The same case-sensitive segment test applies. Only a matching location gets
                     // the LocalState\packages pass.
-                    if (dorvivan_clone4.Contains(@"\LocalCache\Packages\Community"))
+                    if (savedProg.Contains(@"\LocalCache\Packages\Community"))
                     {
                         // The same rewrite is made here, from LocalCache\Packages\Community to
                         // LocalState\packages.
-                        string dorvivan_clone5 = dorvivan_clone4.Replace(@"\LocalCache\Packages\Community", @"\LocalState\packages");
-                        string dorvivan_wasm_v20121 = dorvivan_clone5 + @"\minicockpit_wasm_v2.0.1";
-                        string dorvivan_wasm_v20021 = dorvivan_clone5 + @"\minicockpit_wasm_v2.0.0";
-                        string dorvivan_wasm_v10921 = dorvivan_clone5 + @"\minicockpit_wasm_v1.0.9";
-                        string dorvivan_wasm_v10821 = dorvivan_clone5 + @"\minicockpit_wasm_v1.0.8";
-                        string dorvivan_wasm_v10721 = dorvivan_clone5 + @"\minicockpit_wasm_v1.0.7";
-                        string dorvivan_wasm_v10621 = dorvivan_clone5 + @"\minicockpit_wasm_v1.0.6";
-                        string dorvivan_wasm_v10521 = dorvivan_clone5 + @"\minicockpit_wasm_v1.0.5";
-                        string dorvivan_wasm_v10421 = dorvivan_clone5 + @"\minicockpit_wasm_v1.0.4";
-                        string dorvivan_wasm_v10321 = dorvivan_clone5 + @"\minicockpit_wasm_v1.0.3";
-                        string dorvivan_wasm_v10221 = dorvivan_clone5 + @"\minicockpit_wasm_v1.0.2";
-                        string dorvivan_wasm_v10121 = dorvivan_clone5 + @"\minicockpit_wasm_v1.0.1";
+                        string storePackagesProg = savedProg.Replace(@"\LocalCache\Packages\Community", @"\LocalState\packages");
+                        string dorvivan_wasm_v20121 = storePackagesProg + @"\minicockpit_wasm_v2.0.1";
+                        string dorvivan_wasm_v20021 = storePackagesProg + @"\minicockpit_wasm_v2.0.0";
+                        string dorvivan_wasm_v10921 = storePackagesProg + @"\minicockpit_wasm_v1.0.9";
+                        string dorvivan_wasm_v10821 = storePackagesProg + @"\minicockpit_wasm_v1.0.8";
+                        string dorvivan_wasm_v10721 = storePackagesProg + @"\minicockpit_wasm_v1.0.7";
+                        string dorvivan_wasm_v10621 = storePackagesProg + @"\minicockpit_wasm_v1.0.6";
+                        string dorvivan_wasm_v10521 = storePackagesProg + @"\minicockpit_wasm_v1.0.5";
+                        string dorvivan_wasm_v10421 = storePackagesProg + @"\minicockpit_wasm_v1.0.4";
+                        string dorvivan_wasm_v10321 = storePackagesProg + @"\minicockpit_wasm_v1.0.3";
+                        string dorvivan_wasm_v10221 = storePackagesProg + @"\minicockpit_wasm_v1.0.2";
+                        string dorvivan_wasm_v10121 = storePackagesProg + @"\minicockpit_wasm_v1.0.1";
                         // The oldest version is again the two-part name v1.0.
-                        string dorvivan_wasm_v10021 = dorvivan_clone5 + @"\minicockpit_wasm_v1.0";
+                        string dorvivan_wasm_v10021 = storePackagesProg + @"\minicockpit_wasm_v1.0";
 
-                        bool Directory_Exist20021 = System.IO.Directory.Exists(dorvivan_wasm_v20021);
-                        bool Directory_Exist10921 = System.IO.Directory.Exists(dorvivan_wasm_v10921);
-                        bool Directory_Exist10821 = System.IO.Directory.Exists(dorvivan_wasm_v10821);
-                        bool Directory_Exist10721 = System.IO.Directory.Exists(dorvivan_wasm_v10721);
-                        bool Directory_Exist10621 = System.IO.Directory.Exists(dorvivan_wasm_v10621);
-                        bool Directory_Exist10521 = System.IO.Directory.Exists(dorvivan_wasm_v10521);
-                        bool Directory_Exist10421 = System.IO.Directory.Exists(dorvivan_wasm_v10421);
-                        bool Directory_Exist10321 = System.IO.Directory.Exists(dorvivan_wasm_v10321);
-                        bool Directory_Exist10221 = System.IO.Directory.Exists(dorvivan_wasm_v10221);
-                        bool Directory_Exist10121 = System.IO.Directory.Exists(dorvivan_wasm_v10121);
-                        bool Directory_Exist10021 = System.IO.Directory.Exists(dorvivan_wasm_v10021);
+                        bool Dir20021 = System.IO.Directory.Exists(dorvivan_wasm_v20021);
+                        bool Dir10921 = System.IO.Directory.Exists(dorvivan_wasm_v10921);
+                        bool Dir10821 = System.IO.Directory.Exists(dorvivan_wasm_v10821);
+                        bool Dir10721 = System.IO.Directory.Exists(dorvivan_wasm_v10721);
+                        bool Dir10621 = System.IO.Directory.Exists(dorvivan_wasm_v10621);
+                        bool Dir10521 = System.IO.Directory.Exists(dorvivan_wasm_v10521);
+                        bool Dir10421 = System.IO.Directory.Exists(dorvivan_wasm_v10421);
+                        bool Dir10321 = System.IO.Directory.Exists(dorvivan_wasm_v10321);
+                        bool Dir10221 = System.IO.Directory.Exists(dorvivan_wasm_v10221);
+                        bool Dir10121 = System.IO.Directory.Exists(dorvivan_wasm_v10121);
+                        bool Dir10021 = System.IO.Directory.Exists(dorvivan_wasm_v10021);
 
                         // The 2.0.1 flag is captured apart from the others, but still before any
                         // deletion in this block.
-                        bool Directory_Direct2012 = System.IO.Directory.Exists(dorvivan_wasm_v20121);
+                        bool Dir20121 = System.IO.Directory.Exists(dorvivan_wasm_v20121);
 
                         // Versions 2.0.3 and 2.0.2 are again removed inline, before the flagged
                         // older versions.
-                        string dorvivan_wasm_v20321 = dorvivan_clone5 + @"\minicockpit_wasm_v2.0.3";
+                        string dorvivan_wasm_v20321 = storePackagesProg + @"\minicockpit_wasm_v2.0.3";
                         if (Directory.Exists(dorvivan_wasm_v20321))
                         {
                             Directory.Delete(dorvivan_wasm_v20321, true);
                         }
-                        string dorvivan_wasm_v20221 = dorvivan_clone5 + @"\minicockpit_wasm_v2.0.2";
+                        string dorvivan_wasm_v20221 = storePackagesProg + @"\minicockpit_wasm_v2.0.2";
                         if (Directory.Exists(dorvivan_wasm_v20221))
                         {
                             Directory.Delete(dorvivan_wasm_v20221, true);
                         }
 
-                        if (Directory_Direct2012)
+                        if (Dir20121)
                         {
                             System.IO.Directory.Delete(dorvivan_wasm_v20121, true);
                         }
 
-                        if (Directory_Exist20021)
+                        if (Dir20021)
                         {
                             System.IO.Directory.Delete(dorvivan_wasm_v20021, true);
                         }
-                        if (Directory_Exist10921)
+                        if (Dir10921)
                         {
                             System.IO.Directory.Delete(dorvivan_wasm_v10921, true);
                         }
-                        if (Directory_Exist10821)
+                        if (Dir10821)
                         {
                             System.IO.Directory.Delete(dorvivan_wasm_v10821, true);
                         }
-                        if (Directory_Exist10721)
+                        if (Dir10721)
                         {
                             System.IO.Directory.Delete(dorvivan_wasm_v10721, true);
                         }
-                        if (Directory_Exist10621)
+                        if (Dir10621)
                         {
                             System.IO.Directory.Delete(dorvivan_wasm_v10621, true);
                         }
-                        if (Directory_Exist10521)
+                        if (Dir10521)
                         {
                             System.IO.Directory.Delete(dorvivan_wasm_v10521, true);
                         }
-                        if (Directory_Exist10421)
+                        if (Dir10421)
                         {
                             System.IO.Directory.Delete(dorvivan_wasm_v10421, true);
                         }
-                        if (Directory_Exist10321)
+                        if (Dir10321)
                         {
                             System.IO.Directory.Delete(dorvivan_wasm_v10321, true);
                         }
-                        if (Directory_Exist10221)
+                        if (Dir10221)
                         {
                             System.IO.Directory.Delete(dorvivan_wasm_v10221, true);
                         }
-                        if (Directory_Exist10121)
+                        if (Dir10121)
                         {
                             System.IO.Directory.Delete(dorvivan_wasm_v10121, true);
                         }
-                        if (Directory_Exist10021)
+                        if (Dir10021)
                         {
                             System.IO.Directory.Delete(dorvivan_wasm_v10021, true);
                         }
@@ -461,7 +461,7 @@ namespace remove_WASMfolder
                 }
 
             }
-            catch (Exception e) { }
+            catch (Exception) { }
         }
     } // End of 'RemoveFiles' Class
 }
