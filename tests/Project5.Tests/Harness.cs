@@ -35,11 +35,6 @@ namespace Project5.Tests
             return (T)field.GetValue(field.IsStatic ? null : this.Form);
         }
 
-        public void Call(string handler)
-        {
-            typeof(MyForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(this.Form, new object[] { this.Form, EventArgs.Empty });
-        }
-
         // Raises a mouse event on a control as a press or release there would.
         public void Mouse(string control, string what, int x = 1, int y = 1)
         {
